@@ -42,7 +42,7 @@ namespace FAQPreprocessor {
             }
 
             //Write what we got
-            StreamWriter _writer = new($"{_path}\\Result.txt");
+            StreamWriter _writer = new(Path.Combine(_path, "Result.txt"));
             foreach (Ticket _ticket in _tickets) {
                 _writer.WriteLine(_ticket);
             }
