@@ -12,7 +12,7 @@ namespace FAQPreprocessor.Tests {
             //Header fields end in "Accessright", data fields follow it: data field k lands at index 50 + k
             string[] _data = Enumerable.Range(0, 40).Select(i => $"D{i}").ToArray();
             _data[3] = " printer , paper,jam ";
-            _data[11] = "Open tray 2.\n\nPull the sheet.";
+            _data[11] = "Open tray 2; then wait.\n\nPull the sheet.";
             _data[30] = "Paper jam";
             _data[35] = "The printer\nis jammed.";
             string _file = Path.GetTempFileName();
@@ -27,7 +27,7 @@ namespace FAQPreprocessor.Tests {
             Assert.Equal("Conversation: {\n\tKeywords: {\n\t\tprinter,\n\t\tpaper,\n\t\tjam\n\t}\n" +
                 "\tTitle: {\n\t\tPaper jam\n\t}\n" +
                 "\tQuestion: {\n\t\tThe printer\n\t\tis jammed.\n\t}\n" +
-                "\tAnswer: {\n\t\tOpen tray 2.\n\t\tPull the sheet.\n\t}\n}", _ticket.ToString());
+                "\tAnswer: {\n\t\tOpen tray 2; then wait.\n\t\tPull the sheet.\n\t}\n}", _ticket.ToString());
         }
     }
 }

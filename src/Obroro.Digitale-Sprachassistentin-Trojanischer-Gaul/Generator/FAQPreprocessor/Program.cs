@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace FAQPreprocessor {
@@ -53,7 +54,8 @@ namespace FAQPreprocessor {
         
         private static List<string> ProcessFile(string pFile) {
             string _content = File.ReadAllText(pFile);
-            string[] _chunks = _content.Split(';');
+            //Cut at ";" outside of quotes: a chunk starts at the beginning or after a ";", quoted parts stay whole
+            string[] _chunks = Regex.Matches(_content, "(?<=^|;)(?:\"[^\"]*\"|[^;])*").Cast<Match>().Select(m => m.Value).ToArray();
             List<string> _processed = new();
             string _cache = "";
             for (int _i = 0; _i < _chunks.Length; _i++) {
